@@ -163,6 +163,23 @@ public class menuController : MonoBehaviour {
 
 	}
 
+	// The settings dialog's control-mode buttons save the mode that levels read.
+	public void steeringButton()
+	{
+		PlayerPrefs.SetString ("mode", "steering");
+		greenColor ();
+	}
+	public void buttonsButton()
+	{
+		PlayerPrefs.SetString ("mode", "buttons");
+		greenColor ();
+	}
+	public void tiltButton()
+	{
+		PlayerPrefs.SetString ("mode", "tilt");
+		greenColor ();
+	}
+
 	/// <summary>
 	/// Named after the icon being pressed: tapping the "on" icon mutes and saves volume 0.
 	/// </summary>

@@ -52,6 +52,17 @@ public class MenuTests : Play
     }
 
     [Fact]
+    public void ChosenControlModeIsSavedHighlightedAndUsed()
+    {
+        Do("tap menu settingButton", "tap menu tiltButton", "tap menu steeringButton");
+        Assert.Equal("steering", PlayerPrefs.GetString("mode"));
+        Assert.Equal(Color.green, Get<Image>("steeringBtn").color);
+        Assert.Equal(Color.white, Get<Image>("tiltBtn").color);
+        Do("tap menu level1_Button");
+        Assert.True(Shown("steeringControls") && !Shown("buttonControls"));
+    }
+
+    [Fact]
     public void BackShowsTheQuitDialogThenReturns()
     {
         int ads = InterstitialAd.shown;
