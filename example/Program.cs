@@ -105,10 +105,11 @@ public static class Scenes
     static void Wire(Component script)
     {
         foreach (var field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-            if (field.GetValue(script) == null && field.FieldType == typeof(GameObject))
-                field.SetValue(script, new GameObject(field.Name));
-            else if (field.GetValue(script) == null && field.FieldType == typeof(Text))
-                field.SetValue(script, new GameObject(field.Name).AddComponent<Text>());
+        {
+            if (field.GetValue(script) != null) continue;
+            if (field.FieldType == typeof(GameObject)) field.SetValue(script, new GameObject(field.Name));
+            else if (field.FieldType == typeof(Text)) field.SetValue(script, new GameObject(field.Name).AddComponent<Text>());
+        }
     }
 }
 

@@ -7,7 +7,6 @@ public class LevelTests : Play
 {
     static string CarsLeft => Get<Text>("noOfCarsText").text;
     static myPlayController Controller => Get<myPlayController>("controller");
-    static bool Banner => AdsManager.Instance.bannerView.visible;
 
     [Fact]
     public void LevelStartShowsTheSavedControlsAndResetsTheFlags()

@@ -5,8 +5,6 @@ using Xunit;
 
 public class MenuTests : Play
 {
-    static bool Banner => AdsManager.Instance.bannerView.visible;
-
     [Fact]
     public void StartShowsTheSavedState()
     {

@@ -20,6 +20,7 @@ public abstract class Play
         foreach (var command in commands) Commands.Run(command);
     }
 
+    protected static bool Banner => AdsManager.Instance.bannerView.visible;
     protected static bool Shown(string name) => GameObject.Find(name) != null;
     protected static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
 }
