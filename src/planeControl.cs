@@ -132,6 +132,9 @@ public class planeControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		float Speed = Obj.GetComponent<Rigidbody> ().velocity.magnitude;
+		// Forces added here build up until the next physics step, so each is scaled by this frame's
+		// share of that step.
+		float step = Time.deltaTime / Time.fixedDeltaTime;
 
 		if (leftv) {
 			if (isGrounded) {
@@ -160,7 +163,7 @@ public class planeControl : MonoBehaviour {
 
 		if (upv) {
 			if (isGrounded) {
-				Obj.GetComponent<Rigidbody> ().AddRelativeTorque (0.5f * rotupForce * 1.5f, 0, 0);
+				Obj.GetComponent<Rigidbody> ().AddRelativeTorque (0.5f * rotupForce * 1.5f * step, 0, 0);
 			}
 			else
 			{
@@ -169,7 +172,7 @@ public class planeControl : MonoBehaviour {
 		}
 		if (downv) {
 			if (isGrounded) {
-				Obj.GetComponent<Rigidbody> ().AddRelativeTorque (-0.5f * rotupForce * 1.5f, 0, 0);
+				Obj.GetComponent<Rigidbody> ().AddRelativeTorque (-0.5f * rotupForce * 1.5f * step, 0, 0);
 			}
 			else
 			{
@@ -177,9 +180,8 @@ public class planeControl : MonoBehaviour {
 			}
 		}
 
-			// Forward thrust equals the speed value every frame, after the clamps of the previous
-			// frame.
-			Obj.GetComponent<Rigidbody> ().AddRelativeForce (0, 0, speed);
+			// Forward thrust equals the speed value, after the clamps of the previous frame.
+			Obj.GetComponent<Rigidbody> ().AddRelativeForce (0, 0, speed * step);
 
 			if (isGrounded) {
 
@@ -192,7 +194,7 @@ public class planeControl : MonoBehaviour {
 
 			if (isGrounded) {
 
-				Obj.GetComponent<Rigidbody> ().AddRelativeTorque (Input.GetAxis ("Vertical") * rotupForce, 0, 0);
+				Obj.GetComponent<Rigidbody> ().AddRelativeTorque (Input.GetAxis ("Vertical") * rotupForce * step, 0, 0);
 
 				} 
 				else
@@ -231,37 +233,38 @@ public class planeControl : MonoBehaviour {
 			// is applied.
 			if (speed < takeoffspeed) {
 
-				Obj.GetComponent<Rigidbody> ().AddForce (0, minlift, 0);
+				Obj.GetComponent<Rigidbody> ().AddForce (0, minlift * step, 0);
 
 					}
 
 
 			if (speed > takeoffspeed) {                                                 //Adds Lift
 
-			 	Obj.GetComponent<Rigidbody> ().AddForce (0, lift, 0);
+			 	Obj.GetComponent<Rigidbody> ().AddForce (0, lift * step, 0);
 
 					}
 
-				// Compares the quaternion z component with degree limits, and writes the limit
-				// into that component directly.
-				if (Obj.GetComponent<Rigidbody> ().rotation.z > MaxRot) {                  //Sets Max z Rotation
+				// Compares the roll angle, in degrees from -180 to 180, with the limits, and writes the
+				// limit into the roll angle.
+				float zRot = Mathf.DeltaAngle (0, Obj.GetComponent<Rigidbody> ().rotation.eulerAngles.z);
+				if (zRot > MaxRot) {                                                //Sets Max z Rotation
 
-						Quaternion rot = Obj.GetComponent<Rigidbody> ().rotation;           //Gets Rot
+						Vector3 rot = Obj.GetComponent<Rigidbody> ().rotation.eulerAngles;  //Gets Rot
 				
 						rot.z = MaxRot;                                                     //Sets Rot to Maxrot
 
-						Obj.GetComponent<Rigidbody> ().rotation = rot;                      //Sets  Rotation 
+						Obj.GetComponent<Rigidbody> ().rotation = Quaternion.Euler (rot);   //Sets  Rotation 
 				
 							}
 
 
-				if (Obj.GetComponent<Rigidbody> ().rotation.z < MinRot) {                   //Sets Minz Rotation
+				if (zRot < MinRot) {                                                //Sets Minz Rotation
 				
-					 Quaternion rot = Obj.GetComponent<Rigidbody> ().rotation;
+					 Vector3 rot = Obj.GetComponent<Rigidbody> ().rotation.eulerAngles;
 			
 							rot.z = MinRot;
 						
-							Obj.GetComponent<Rigidbody> ().rotation = rot;
+							Obj.GetComponent<Rigidbody> ().rotation = Quaternion.Euler (rot);
 
 											}
 		

@@ -21,8 +21,9 @@ public class test : MonoBehaviour {
 	void OnTriggerExit(Collider other) {
 
 		if (other.gameObject.name == "Base") {
-			// Staying inside the trigger cancels the countdown each physics step, but timer is
-			// never reset, so time spent outside across exits adds up.
+			// Staying inside the trigger cancels the countdown each physics step; each exit starts
+			// it again from two seconds.
+			timer = 2;
 			InvokeRepeating("counter",1,1);
 
 				}

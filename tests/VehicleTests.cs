@@ -43,12 +43,17 @@ public class VehicleTests : Play
     {
         Do("load 3", "key G");
         Plane.speed = 20;
-        Body.force = Body.relativeForce = default;
-        Engine.Frame();
-        Assert.Equal((new Vector3(0, 5, 0), new Vector3(0, 0, 20)), (Body.force, Body.relativeForce));
+        // A second of play is 50 physics steps, at any frame rate.
+        foreach (int framesPerSecond in new[] { 60, 30 })
+        {
+            Body.force = Body.relativeForce = default;
+            for (int frame = 0; frame < framesPerSecond; frame++) Engine.Frame(1f / framesPerSecond);
+            Assert.Equal(5 * 50, Body.force.y, 2);
+            Assert.Equal(20 * 50, Body.relativeForce.z, 2);
+        }
         Plane.speed = 60;
         Body.force = default;
-        Engine.Frame();
+        Engine.Frame(Time.fixedDeltaTime);
         Assert.Equal(new Vector3(0, 30, 0), Body.force);
         Plane.speed = 40;
         Body.force = default;
@@ -70,6 +75,13 @@ public class VehicleTests : Play
         Assert.Equal(329, Get<Transform>("airPlane").eulerAngles.y, 3);
         Do("stay airPlane ground");
         Assert.True(Plane.isGrounded);
+        Body.rotation = Quaternion.Euler(10, 0, 120);
+        Engine.Frame();
+        Assert.Equal(90, Body.rotation.eulerAngles.z, 3);
+        Assert.Equal(10, Body.rotation.eulerAngles.x, 3);
+        Body.rotation = Quaternion.Euler(0, 0, -120);
+        Engine.Frame();
+        Assert.Equal(-90, Body.rotation.eulerAngles.z, 3);
     }
 
     [Fact]
@@ -133,7 +145,7 @@ public class VehicleTests : Play
     [Fact]
     public void ComingBackInsideBaseCancelsTheCountdown()
     {
-        Do("load 3", "exit car Base", "wait 0.5", "stay car Base", "wait 3");
+        Do("load 3", "exit car Base", "wait 1.5", "stay car Base", "wait 3", "exit car Base", "wait 1.5");
         Assert.False(Shown("GameOverReason"));
     }
 }

@@ -10,11 +10,12 @@ namespace UnityEngine
         public static (Rect position, float angle) Drawn;
         internal static int? pending;
 
-        // One frame of 1/60 s: Start where due, then Update, FixedUpdate, timers and OnGUI for
-        // active objects; a level asked for in the frame is loaded at its end.
-        public static void Frame()
+        // One frame, of 1/60 s unless another device's frame rate is played: Start where due, then
+        // Update, FixedUpdate, timers and OnGUI for active objects; a level asked for in the frame is
+        // loaded at its end.
+        public static void Frame(float seconds = 1 / 60f)
         {
-            Time.deltaTime = Time.timeScale / 60f;
+            Time.deltaTime = Time.timeScale * seconds;
             Time.now += Time.deltaTime;
             StartAll();
             Each(b => b.Call("Update"));
@@ -88,6 +89,7 @@ namespace UnityEngine
         internal static double now;
         public static float time => (float)now;
         public static float deltaTime { get; internal set; }
+        public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1;
     }
 

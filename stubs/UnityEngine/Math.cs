@@ -49,6 +49,8 @@ namespace UnityEngine
             return new Quaternion(sx * cy * cz + cx * sy * sz, cx * sy * cz - sx * cy * sz, cx * cy * sz - sx * sy * cz, cx * cy * cz + sx * sy * sz);
         }
 
+        public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
+
         public Vector3 eulerAngles => new Vector3(
             MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1f, 1f)),
             MathF.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y)),
@@ -76,8 +78,11 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Abs(float f) => MathF.Abs(f);
+        public static int Max(int a, int b) => Math.Max(a, b);
         public static bool Approximately(float a, float b) => MathF.Abs(a - b) < 1e-6f * MathF.Max(1, MathF.Max(MathF.Abs(a), MathF.Abs(b)));
         public static float Repeat(float t, float length) => t - MathF.Floor(t / length) * length;
+        // The shortest turn from current to target, in degrees from -180 to 180.
+        public static float DeltaAngle(float current, float target) => Repeat(target - current + 180, 360) - 180;
     }
 
     public record struct Color(float r, float g, float b, float a)
