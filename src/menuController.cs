@@ -52,8 +52,7 @@ public class menuController : MonoBehaviour {
 		// Highlights the saved control mode in green; if no mode is saved, no button is
 		// highlighted.
 		greenColor ();
-		// A missing volume key reads as 0 here, so a first launch starts muted in this method,
-		// unlike gotoMainPage which defaults to 1.
+		// A missing volume key reads as 0, so a first launch starts muted.
 		if (PlayerPrefs.GetInt ("volume") == 1) {
 			AudioListener.volume = 1;
 			soundOn.SetActive(true);
@@ -209,7 +208,7 @@ public class menuController : MonoBehaviour {
 
 	/// <summary>
 	/// Resets every dialog and flag to the home state and re-syncs the sound icons with the saved
-	/// volume, defaulting to on when unset.
+	/// volume, which is off when unset, as in Start.
 	/// </summary>
 	public void gotoMainPage()
 	{
@@ -226,14 +225,14 @@ public class menuController : MonoBehaviour {
 		isLevelSelection = false;
 
 		//checking the value of sound to toggle it
-		PlayerPrefs.GetInt ("volume",1);
+		PlayerPrefs.GetInt ("volume");
 
-		if (PlayerPrefs.GetInt ("volume",1) == 0) {
+		if (PlayerPrefs.GetInt ("volume") == 0) {
 			soundOn.SetActive (false);
 			soundOff.SetActive (true);
 		}
 	
-		if ( PlayerPrefs.GetInt ("volume",1)  == 1) {
+		if ( PlayerPrefs.GetInt ("volume")  == 1) {
 			soundOn.SetActive (true);
 			soundOff.SetActive (false);
 		}

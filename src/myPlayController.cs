@@ -128,14 +128,14 @@ public class myPlayController : MonoBehaviour {
 		timerText.text = string.Empty + levelTime;
 
 		//this function enables pause of the game
-		if(Input.GetKeyDown(KeyCode.Escape))
+		// With an end dialog shown, Escape does nothing, so it neither resumes the game nor
+		// shows that dialog and its ad again.
+		if(Input.GetKeyDown(KeyCode.Escape) && !isGameOver && !isLevelComplete)
 		{
 
 
 
 			isPause = !isPause;
-			// With an end dialog already shown, firstTimeAd is false, so Escape goes to
-			// resumeButton instead of pausing.
 			if(isPause && firstTimeAd)
 			{
 				AdsManager.Instance.Levelpaused ();
@@ -195,9 +195,8 @@ public class myPlayController : MonoBehaviour {
 
 
 	public void loadeNextLevel(){
-		// Counts one more completed level no matter which level was played, so replaying a level
-		// also unlocks another.
-		PlayerPrefs.SetInt ("levelComplete2",PlayerPrefs.GetInt("levelComplete2") + 1);
+		// Counts the level just played as completed; replaying an earlier level unlocks nothing.
+		PlayerPrefs.SetInt ("levelComplete2",Mathf.Max (PlayerPrefs.GetInt("levelComplete2"), Application.loadedLevel - 1));
 		Application.LoadLevel(Application.loadedLevel +1);
        
        AdsManager.Instance.hideBanner();
@@ -219,14 +218,13 @@ public class myPlayController : MonoBehaviour {
 
 			if(isCar){
 
-				// The car is placed 0.627 below and 0.55 behind the plane; switching the other way
-				// raises by 0.627 and moves forward by 0.53, so each round trip drifts 0.02 along
-				// z.
+				// The car is placed 0.627 below and 0.53 behind the plane, undoing the switch the
+				// other way.
 				playercar.transform.position = new Vector3
 						(
 						airPlane.transform.position.x,
 						airPlane.transform.position.y-0.627f,
-						airPlane.transform.position.z-0.55f
+						airPlane.transform.position.z-0.53f
 							);
 
 				playercar.transform.eulerAngles = new Vector3 (

@@ -84,13 +84,16 @@ public class LevelTests : Play
     [Fact]
     public void RestartHomeAndNextLevel()
     {
+        PlayerPrefs.SetInt("levelComplete2", 2);
         Do("load 3", "wait 2", "tap controller restartButton");
         Assert.Equal((3, 60), (Application.loadedLevel, Controller.levelTime));
         Do("tap controller nextButtonMethod", "tap controller loadeNextLevel");
-        Assert.Equal((5, 1), (Application.loadedLevel, PlayerPrefs.GetInt("levelComplete2")));
+        Assert.Equal((5, 3), (Application.loadedLevel, PlayerPrefs.GetInt("levelComplete2")));
+        Do("load 2", "tap controller loadeNextLevel");
+        Assert.Equal(3, PlayerPrefs.GetInt("levelComplete2"));
         Do("tap controller homeButton");
         Assert.Equal(1, Application.loadedLevel);
-        Assert.True(!Shown("lock2") && Shown("lock3"));
+        Assert.True(!Shown("lock4") && Shown("lock5"));
     }
 
     [Fact]
