@@ -131,7 +131,7 @@ public class planeControl : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		float Speed = Obj.GetComponent<Rigidbody> ().velocity.magnitude;
+		float Speed = Obj.velocity.magnitude;
 		// Forces added here build up until the next physics step, so each is scaled by this frame's
 		// share of that step.
 		float step = Time.deltaTime / Time.fixedDeltaTime;
@@ -144,7 +144,7 @@ public class planeControl : MonoBehaviour {
 				transform.Rotate (0, -1, 0);
 			}
 			else{
-				Obj.GetComponent<Rigidbody> ().AddRelativeTorque (0f, 0f, 0.5f * zrotForce * Time.deltaTime * (Speed/100));
+				Obj.AddRelativeTorque (0f, 0f, 0.5f * zrotForce * Time.deltaTime * (Speed/100));
 				}
 
 
@@ -157,49 +157,49 @@ public class planeControl : MonoBehaviour {
 				else
 			{
 				
-				Obj.GetComponent<Rigidbody> ().AddRelativeTorque (0f, 0f, -0.5f * zrotForce * Time.deltaTime * (Speed/100));
+				Obj.AddRelativeTorque (0f, 0f, -0.5f * zrotForce * Time.deltaTime * (Speed/100));
 			}
 		}
 
 		if (upv) {
 			if (isGrounded) {
-				Obj.GetComponent<Rigidbody> ().AddRelativeTorque (0.5f * rotupForce * 1.5f * step, 0, 0);
+				Obj.AddRelativeTorque (0.5f * rotupForce * 1.5f * step, 0, 0);
 			}
 			else
 			{
-				Obj.GetComponent<Rigidbody>().AddRelativeTorque(0.5f * rotupForce * Time.deltaTime * 4, 0, 0);
+				Obj.AddRelativeTorque(0.5f * rotupForce * Time.deltaTime * 4, 0, 0);
 			}
 		}
 		if (downv) {
 			if (isGrounded) {
-				Obj.GetComponent<Rigidbody> ().AddRelativeTorque (-0.5f * rotupForce * 1.5f * step, 0, 0);
+				Obj.AddRelativeTorque (-0.5f * rotupForce * 1.5f * step, 0, 0);
 			}
 			else
 			{
-				Obj.GetComponent<Rigidbody>().AddRelativeTorque(-0.5f * rotupForce * Time.deltaTime * 4, 0, 0);
+				Obj.AddRelativeTorque(-0.5f * rotupForce * Time.deltaTime * 4, 0, 0);
 			}
 		}
 
 			// Forward thrust equals the speed value, after the clamps of the previous frame.
-			Obj.GetComponent<Rigidbody> ().AddRelativeForce (0, 0, speed * step);
+			Obj.AddRelativeForce (0, 0, speed * step);
 
 			if (isGrounded) {
 
 				transform.Rotate (0, Input.GetAxis ("Horizontal"), 0);
 
 				}
-			Obj.GetComponent<Rigidbody> ().AddRelativeTorque (0f, 0f, -Input.GetAxis ("Horizontal") * zrotForce * Time.deltaTime *(Speed/100));	
+			Obj.AddRelativeTorque (0f, 0f, -Input.GetAxis ("Horizontal") * zrotForce * Time.deltaTime *(Speed/100));	
 
 
 
 			if (isGrounded) {
 
-				Obj.GetComponent<Rigidbody> ().AddRelativeTorque (Input.GetAxis ("Vertical") * rotupForce * step, 0, 0);
+				Obj.AddRelativeTorque (Input.GetAxis ("Vertical") * rotupForce * step, 0, 0);
 
 				} 
 				else
 			{
-				Obj.GetComponent<Rigidbody>().AddRelativeTorque(Input.GetAxis("Vertical") * rotupForce * Time.deltaTime * 4, 0, 0);
+				Obj.AddRelativeTorque(Input.GetAxis("Vertical") * rotupForce * Time.deltaTime * 4, 0, 0);
 			}
 
 
@@ -233,38 +233,38 @@ public class planeControl : MonoBehaviour {
 			// is applied.
 			if (speed < takeoffspeed) {
 
-				Obj.GetComponent<Rigidbody> ().AddForce (0, minlift * step, 0);
+				Obj.AddForce (0, minlift * step, 0);
 
 					}
 
 
 			if (speed > takeoffspeed) {                                                 //Adds Lift
 
-			 	Obj.GetComponent<Rigidbody> ().AddForce (0, lift * step, 0);
+			 	Obj.AddForce (0, lift * step, 0);
 
 					}
 
 				// Compares the roll angle, in degrees from -180 to 180, with the limits, and writes the
 				// limit into the roll angle.
-				float zRot = Mathf.DeltaAngle (0, Obj.GetComponent<Rigidbody> ().rotation.eulerAngles.z);
+				float zRot = Mathf.DeltaAngle (0, Obj.rotation.eulerAngles.z);
 				if (zRot > MaxRot) {                                                //Sets Max z Rotation
 
-						Vector3 rot = Obj.GetComponent<Rigidbody> ().rotation.eulerAngles;  //Gets Rot
+						Vector3 rot = Obj.rotation.eulerAngles;  //Gets Rot
 				
 						rot.z = MaxRot;                                                     //Sets Rot to Maxrot
 
-						Obj.GetComponent<Rigidbody> ().rotation = Quaternion.Euler (rot);   //Sets  Rotation 
+						Obj.rotation = Quaternion.Euler (rot);   //Sets  Rotation 
 				
 							}
 
 
 				if (zRot < MinRot) {                                                //Sets Minz Rotation
 				
-					 Vector3 rot = Obj.GetComponent<Rigidbody> ().rotation.eulerAngles;
+					 Vector3 rot = Obj.rotation.eulerAngles;
 			
 							rot.z = MinRot;
 						
-							Obj.GetComponent<Rigidbody> ().rotation = Quaternion.Euler (rot);
+							Obj.rotation = Quaternion.Euler (rot);
 
 											}
 		
