@@ -54,12 +54,7 @@ public class planeControl : MonoBehaviour {
 	public void race_pressed(){
 		raceDown = true;
 	
-		Mathf.Repeat(1f, Time.time);
-		{
-
-			speed = speed + speedincrease;
-
-		}
+		speed = speed + speedincrease;
 	}
 
 	public void race_released(){
@@ -70,11 +65,7 @@ public class planeControl : MonoBehaviour {
 	
 		reverseDown = true;
 
-		Mathf.Repeat (1f, Time.time);
-		{
-	
-			speed = speed - speeddecrease;
-		}
+		speed = speed - speeddecrease;
 	}
 
 	public void brake_released(){
@@ -212,20 +203,11 @@ public class planeControl : MonoBehaviour {
 
 			speed = Maxspeed;
 
-			} else {
-
-				speed = speed;
-
-				}
+			}
 		if (Minspeed >= speed) {
 
 			speed = Minspeed;
 
-					}
-
-					else {
-
-						speed = speed;
 					}
 
 
