@@ -225,8 +225,6 @@ public class menuController : MonoBehaviour {
 		isLevelSelection = false;
 
 		//checking the value of sound to toggle it
-		PlayerPrefs.GetInt ("volume");
-
 		if (PlayerPrefs.GetInt ("volume") == 0) {
 			soundOn.SetActive (false);
 			soundOff.SetActive (true);
