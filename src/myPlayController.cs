@@ -125,7 +125,7 @@ public class myPlayController : MonoBehaviour {
 			firstTimeAd = false;
 			Time.timeScale = 0;
 		}
-		timerText.text = string.Empty + levelTime;
+		timerText.text = levelTime.ToString ();
 
 		//this function enables pause of the game
 		// With an end dialog shown, Escape does nothing, so it neither resumes the game nor
@@ -153,7 +153,7 @@ public class myPlayController : MonoBehaviour {
 
 		}
 
-		noOfCarsText.text = no_of_cars +string.Empty;
+		noOfCarsText.text = no_of_cars.ToString ();
 		if (no_of_cars <= 0) {
 			AdsManager.Instance.Levelcomplete ();
 			AdsManager.Instance.showBanner();
