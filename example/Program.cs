@@ -118,30 +118,30 @@ public static class Commands
 {
     public static void Run(string line)
     {
-        var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         int level = Application.loadedLevel, opened = Engine.Opened.Count;
         try
         {
-            switch (w.Length == 0 ? "" : w[0])
+            switch (words.Length == 0 ? "" : words[0])
             {
                 case "": return;
-                case "load": Application.LoadLevel(int.Parse(w[1])); Engine.Frame(); break;
-                case "tap": Find(w[1]).SendMessage(w[2]); Engine.Frame(); break;
-                case "key": Engine.Key(Key(w[1]), true); Engine.Frame(); Engine.Key(Key(w[1]), false); break;
-                case "hold": case "release": Engine.Key(Key(w[1]), w[0] == "hold"); Engine.Frame(); break;
+                case "load": Application.LoadLevel(int.Parse(words[1])); Engine.Frame(); break;
+                case "tap": Find(words[1]).SendMessage(words[2]); Engine.Frame(); break;
+                case "key": Engine.Key(Key(words[1]), true); Engine.Frame(); Engine.Key(Key(words[1]), false); break;
+                case "hold": case "release": Engine.Key(Key(words[1]), words[0] == "hold"); Engine.Frame(); break;
                 case "pointer":
-                    Engine.Pointer(new Vector3(Number(w[1]), Number(w[2]), 0), w.Length > 3 && w[3] == "down", w.Length > 3 && w[3] == "up");
+                    Engine.Pointer(new Vector3(Number(words[1]), Number(words[2]), 0), words.Length > 3 && words[3] == "down", words.Length > 3 && words[3] == "up");
                     Engine.Frame();
                     break;
-                case "axis": Engine.Axis(w[1], Number(w[2])); Engine.Frame(); break;
+                case "axis": Engine.Axis(words[1], Number(words[2])); Engine.Frame(); break;
                 case "enter": case "stay": case "exit":
-                    var other = Find(w[2]).GetComponent<Collider>() ?? throw new ArgumentException(w[2] + " has no collider");
-                    Find(w[1]).SendMessage("OnTrigger" + char.ToUpper(w[0][0]) + w[0][1..], other);
+                    var other = Find(words[2]).GetComponent<Collider>() ?? throw new ArgumentException(words[2] + " has no collider");
+                    Find(words[1]).SendMessage("OnTrigger" + char.ToUpper(words[0][0]) + words[0][1..], other);
                     Engine.Frame();
                     break;
-                case "wait": for (int i = (int)Math.Round(Number(w[1]) * 60); i > 0; i--) Engine.Frame(); break;
-                case "show": if (w.Length > 1) Show(Find(w[1])); else Show(); break;
-                default: Console.WriteLine("unknown command " + w[0] + " (see README)"); break;
+                case "wait": for (int i = (int)Math.Round(Number(words[1]) * 60); i > 0; i--) Engine.Frame(); break;
+                case "show": if (words.Length > 1) Show(Find(words[1])); else Show(); break;
+                default: Console.WriteLine("unknown command " + words[0] + " (see README)"); break;
             }
         }
         catch (Exception e)
